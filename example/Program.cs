@@ -1,0 +1,44 @@
+// The example host: does Unity's part for the game. It builds the first scene, runs its first frame
+// and then reads a step a line: keys held for one frame ("RightArrow S"), "30 RightArrow" for 30 such
+// frames, an empty line for a frame with no key, "click NAME", "down NAME" and "up NAME" for the
+// pointer on the object NAME. After each step it prints what changed in the Lebug table.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+Engine.Scenes = Scenes.List;
+Engine.Scenes[0].build();
+Engine.Frame();
+var shown = new Dictionary<string, string>();
+string line;
+while (!Engine.Quit && (line = Console.ReadLine()) != null)
+{
+    Console.WriteLine("> " + line);
+    var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+    if (words.Length == 2 && words[0] is "click" or "down" or "up")
+    {
+        Engine.Frame();
+        var target = GameObject.Find(words[1]);
+        if (words[0] == "click")
+            target?.GetComponent<Button>().onClick.Invoke();
+        else if (words[0] == "down")
+            target?.GetComponent<IPointerDownHandler>().OnPointerDown(new PointerEventData());
+        else
+            target?.GetComponent<IPointerUpHandler>().OnPointerUp(new PointerEventData());
+    }
+    else
+    {
+        var repeat = words.Length > 0 && int.TryParse(words[0], out _);
+        var count = repeat ? int.Parse(words[0]) : 1;
+        var keys = words.Skip(repeat ? 1 : 0).Select(Enum.Parse<KeyCode>).ToArray();
+        for (int i = 0; i < count && !Engine.Quit; i++)
+            Engine.Frame(keys);
+    }
+    foreach (var (category, rows) in Lebug.Table)
+        foreach (var (key, value) in rows)
+            if (!shown.TryGetValue(category + key, out var old) || old != $"{value}")
+                Console.WriteLine($"Lebug {category} | {key} = {shown[category + key] = $"{value}"}");
+}
