@@ -43,11 +43,17 @@ public class DamageController : MonoBehaviour {
         Damage = RawDamage * Mathf.Clamp01(1f - (zDiff / MaxZdiffTolerance));
         Health -= Damage;
 
+        if (IsPlayer)
+            EventManager.TriggerEvent("PlayerHurt");
+        else
+            SendMessageUpwards("StartGetHurtAnimation", SendMessageOptions.DontRequireReceiver);
+
         if (Health <= 0)
         {
             Health = 0;
             if (IsPlayer)
             {
+                EventManager.TriggerEvent("PDeathAC");
                 EventManager.TriggerEvent("PlayerLostLife");
                 Health = FullHealth;
             }

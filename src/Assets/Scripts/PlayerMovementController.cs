@@ -109,7 +109,7 @@ public class PlayerMovementController : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Space) && JumpState != JumpStates.InSecondJump)
         {
             if (JumpState == JumpStates.InFirstJump)
-                EventManager.TriggerEvent("PlayerDJumpAudio");
+                EventManager.TriggerEvent("PlayerDJump");
             else
                 EventManager.TriggerEvent("PlayerJump");
 

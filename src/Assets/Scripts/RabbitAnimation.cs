@@ -24,6 +24,7 @@ public class RabbitAnimation : MonoBehaviour
 
 	private void StartRabbitDeathAnimation ()
 	{
+		EventManager.TriggerEvent ("EnemyDeathAC");
 		animator.SetBool ("isDead", true);
 	}
 }
