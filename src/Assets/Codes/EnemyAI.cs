@@ -79,6 +79,11 @@ public class EnemyAI : MonoBehaviour {
             AdvancingStateX = AxisRangeStates.OutOfRange;
         }
 
+        else if (AdvancingStateX == AxisRangeStates.OutOfRange)
+        {
+            AdvancingStateX = AxisRangeStates.Advancing;
+        }
+
         if (AdvancingStateZ == AxisRangeStates.Advancing && DiffZ <= MinDiffZ)
         {
             AdvancingStateZ = AxisRangeStates.InRange;
@@ -87,6 +92,11 @@ public class EnemyAI : MonoBehaviour {
         else if (AdvancingStateZ == AxisRangeStates.InRange && DiffZ > MaxDiffZ)
         {
             AdvancingStateZ = AxisRangeStates.OutOfRange;
+        }
+
+        else if (AdvancingStateZ == AxisRangeStates.OutOfRange)
+        {
+            AdvancingStateZ = AxisRangeStates.Advancing;
         }
         
         // ------------------------------------------------------------
