@@ -75,8 +75,8 @@ namespace UnityEngine {
 
         public static void Clear()
         {
-            foreach (var gameObject in objects)
-                gameObject.destroyed = true;
+            foreach (var component in objects.SelectMany(o => o.components))
+                component.destroyed = component.gameObject.destroyed = true;
             objects.Clear();
             destroys.Clear();
             invokes.Clear();
