@@ -87,7 +87,12 @@ namespace UnityEngine {
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
         public T GetComponentInChildren<T>() => transform.GetComponentInChildren<T>();
         public bool CompareTag(string tag) => this.tag == tag;
-        public void SetActive(bool value) => active = value;
+        public void SetActive(bool value)
+        {
+            if (active != value)
+                Debug.Log($"{name} {(value ? "shown" : "hidden")}");
+            active = value;
+        }
 
         public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.activeInHierarchy && o.name == name);
         public static GameObject FindGameObjectWithTag(string tag) => Engine.objects.FirstOrDefault(o => o.activeInHierarchy && o.tag == tag);
