@@ -1,7 +1,8 @@
 // The example host: does Unity's part for the game. It builds the first scene, runs its first frame
 // and then reads a step a line: keys held for one frame ("RightArrow S"), "30 RightArrow" for 30 such
 // frames, an empty line for a frame with no key, "click NAME", "down NAME" and "up NAME" for the
-// pointer on the object NAME. After each step it prints what changed in the Lebug table.
+// pointer on the object NAME. After each step it prints what changed in the Lebug table and where
+// the player's sprite is drawn.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,6 +40,15 @@ while (!Engine.Quit && (line = Console.ReadLine()) != null)
     }
     foreach (var (category, rows) in Lebug.Table)
         foreach (var (key, value) in rows)
-            if (!shown.TryGetValue(category + key, out var old) || old != $"{value}")
-                Console.WriteLine($"Lebug {category} | {key} = {shown[category + key] = $"{value}"}");
+            Show("Lebug " + category, key, value);
+    var sprite = GameObject.Find("PlayerOne")?.GetComponentInChildren<SpriteRenderer>().transform;
+    if (sprite != null)
+        Show("Sprite", "PlayerOne", $"{sprite.position} scale {sprite.localScale.x:F2}");
+}
+
+// Prints a value when it differs from the one printed last under that name.
+void Show(string category, string key, object value)
+{
+    if (!shown.TryGetValue(category + key, out var old) || old != $"{value}")
+        Console.WriteLine($"{category} | {key} = {shown[category + key] = $"{value}"}");
 }

@@ -71,7 +71,18 @@ namespace UnityEngine.Events {
 
 namespace UnityEngine.UI {
     public class Image : Behaviour {
-        public float fillAmount = 1f;
+        float fill = 1f;
+
+        public float fillAmount
+        {
+            get => fill;
+            set
+            {
+                if (fill != value)
+                    Debug.Log($"Image {name}: fill {value:F2}");
+                fill = value;
+            }
+        }
     }
 
     public class Button : Behaviour {
