@@ -28,13 +28,13 @@ namespace UnityEngine {
             var copies = new Dictionary<Object, Object>();
             var clone = Copy(original, parent, copies);
             clone.name = original.name + "(Clone)";
-            foreach (var pair in copies)
+            foreach (var pair in copies.Where(p => p.Key is Component and not Transform))
             {
-                for (var type = pair.Key.GetType(); type != typeof(Component) && type != typeof(GameObject); type = type.BaseType)
+                for (var type = pair.Key.GetType(); type != typeof(Component); type = type.BaseType)
                 {
                     foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        if (!field.IsPublic && !field.IsDefined(typeof(SerializeField)) || pair.Key is Transform)
+                        if (!field.IsPublic && !field.IsDefined(typeof(SerializeField)))
                             continue;
                         var value = field.GetValue(pair.Key);
                         field.SetValue(pair.Value, value is Object o && copies.TryGetValue(o, out var copy) ? copy : value);
@@ -98,7 +98,6 @@ namespace UnityEngine {
         public static GameObject FindGameObjectWithTag(string tag) => Engine.objects.FirstOrDefault(o => o.activeInHierarchy && o.tag == tag);
 
         public void BroadcastMessage(string methodName, SendMessageOptions options) => transform.Broadcast(methodName);
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => transform.Broadcast(methodName, parameter);
 
         // Calls the method of that name, whatever its access, on each MonoBehaviour of this object.
         internal void Send(string methodName, params object[] args)
@@ -115,7 +114,6 @@ namespace UnityEngine {
         public string tag => gameObject.tag;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public bool CompareTag(string tag) => gameObject.CompareTag(tag);
 
         public T GetComponentInChildren<T>()
         {
