@@ -165,7 +165,8 @@ public class JobTests : GameTest {
         Load("Level_1");
         var spawner = Find("EnemySpawner");
         var enemies = Find("Enemies").transform;
-        Assert.True(Until(() => { Engine.Frame(KeyCode.RightArrow); return enemies.childCount > 0; }));
+        for (int i = 0; i < 100 && enemies.childCount == 0; i++)
+            Engine.Frame(KeyCode.RightArrow);
         Assert.True(spawner == null);
         Assert.InRange(enemies.childCount, 1, 2);
         foreach (var rabbit in Enumerable.Range(0, enemies.childCount).Select(enemies.GetChild))
