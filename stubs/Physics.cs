@@ -45,6 +45,7 @@ namespace UnityEngine {
         static void StepPhysics()
         {
             var colliders = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<BoxCollider2D>()).Where(c => c.enabled).ToList();
+            var bodies = colliders.ToDictionary(c => c, c => c.attachedRigidbody);
             foreach (var body in objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b is not null).ToList())
             {
                 var box = body.GetComponent<BoxCollider2D>();
@@ -53,7 +54,7 @@ namespace UnityEngine {
                 body.transform.position += (Vector3)body.velocity * Time.deltaTime;
                 if (box is null || body.velocity.y > 0)
                     continue;
-                foreach (var ground in colliders.Where(c => !c.isTrigger && c.attachedRigidbody != body && box.Overlaps(c, false)))
+                foreach (var ground in colliders.Where(c => !c.isTrigger && bodies[c] != body && box.Overlaps(c, false)))
                 {
                     if (box.min.y < ground.max.y && bottomBefore >= ground.max.y - 1e-4f)
                     {
@@ -70,7 +71,7 @@ namespace UnityEngine {
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     var (a, b) = (colliders[i], colliders[j]);
-                    var (bodyA, bodyB) = (a.attachedRigidbody, b.attachedRigidbody);
+                    var (bodyA, bodyB) = (bodies[a], bodies[b]);
                     if (!(a.isTrigger || b.isTrigger) || bodyA is null && bodyB is null || bodyA == bodyB || !a.Overlaps(b))
                         continue;
                     now.Add((a, b));
