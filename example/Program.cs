@@ -32,10 +32,9 @@ while (!Engine.Quit && (line = Console.ReadLine()) != null)
     }
     else
     {
-        var repeat = words.Length > 0 && int.TryParse(words[0], out _);
-        var count = repeat ? int.Parse(words[0]) : 1;
+        var repeat = int.TryParse(words.FirstOrDefault(), out var count);
         var keys = words.Skip(repeat ? 1 : 0).Select(Enum.Parse<KeyCode>).ToArray();
-        for (int i = 0; i < count && !Engine.Quit; i++)
+        for (int i = 0; i < (repeat ? count : 1) && !Engine.Quit; i++)
             Engine.Frame(keys);
     }
     foreach (var (category, rows) in Lebug.Table)
