@@ -39,7 +39,7 @@ public static class Scenes {
         Box(player, false, 1, 2);
         var sprite = MakeSprite("Sprite", player);
         sprite.AddComponent<CharacterAnimationManager>().Set(("animator", sprite.AddComponent<Animator>()));
-        player.AddComponent<PlayerMovementController>().Set(("player", player), ("speedX", 0.1f), ("speedZ", 0.1f), ("JumpForce", 7f),
+        player.AddComponent<PlayerMovementController>().Set(("player", player), ("speedX", 5f), ("speedZ", 5f), ("JumpForce", 7f),
             ("MinViewportX", 0.05f), ("MinViewportZ", 5f), ("MaxViewportZ", 20f));
         player.AddComponent<InputManager>();
         player.AddComponent<DepthController>().Set(("sprite", sprite));
@@ -81,7 +81,7 @@ public static class Scenes {
     {
         var rabbit = Make("Rabbit", y: -3.3f);
         var sprite = MakeSprite("Sprite", rabbit);
-        rabbit.AddComponent<EnemyAI>().Set(("MinDiffX", 1f), ("MinDiffZ", 0.2f), ("MaxDiffX", 2f), ("MaxDiffZ", 1f), ("SpeedX", 0.05f), ("SpeedZ", 0.05f));
+        rabbit.AddComponent<EnemyAI>().Set(("MinDiffX", 1f), ("MinDiffZ", 0.2f), ("MaxDiffX", 2f), ("MaxDiffZ", 1f), ("SpeedX", 2.5f), ("SpeedZ", 2.5f));
         rabbit.AddComponent<RabbitAnimation>().Set(("animator", sprite.AddComponent<Animator>()));
         rabbit.AddComponent<DepthController>().Set(("sprite", sprite));
         var fight = Make("Fight", rabbit);

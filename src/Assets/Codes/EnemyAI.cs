@@ -128,7 +128,7 @@ public class EnemyAI : MonoBehaviour {
             MotionVector.z = DirectionZ * SpeedZ;
         }
         
-        transform.Translate(MotionVector);
+        transform.Translate(MotionVector * Time.deltaTime);
         BroadcastMessage("SetRabbitWalkingAnimation", true, SendMessageOptions.DontRequireReceiver);
     }
 

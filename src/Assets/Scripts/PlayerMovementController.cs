@@ -74,7 +74,7 @@ public class PlayerMovementController : MonoBehaviour
                 player.transform.localScale = new Vector3(1, 1, 1);
                 isFlipped = false;
             }
-            player.transform.Translate(speedX, 0, 0);
+            player.transform.Translate(speedX * Time.deltaTime, 0, 0);
         }
 
         if (Input.GetKey(KeyCode.LeftArrow) && !WalkLeftBlocked)
@@ -86,21 +86,21 @@ public class PlayerMovementController : MonoBehaviour
                 player.transform.localScale = new Vector3(-1, 1, 1);
                 isFlipped = true;
             }
-            player.transform.Translate(-speedX, 0, 0);
+            player.transform.Translate(-speedX * Time.deltaTime, 0, 0);
         }
 
         if (Input.GetKey(KeyCode.UpArrow) && !WalkUpBlocked)
         {
             isWalking = true;
             Lebug.Log("up", "press", "Controls");
-            player.transform.Translate(0, 0, speedZ);
+            player.transform.Translate(0, 0, speedZ * Time.deltaTime);
         }
 
         if (Input.GetKey(KeyCode.DownArrow) && !WalkDownBlocked)
         {
             isWalking = true;
             Lebug.Log("down", "press", "Controls");
-            player.transform.Translate(0, 0, -speedZ);
+            player.transform.Translate(0, 0, -speedZ * Time.deltaTime);
         }
 
         animator.SetBool("isWalking", isWalking);
