@@ -4,7 +4,7 @@ using UnityEngine.Audio;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests : GameTest {
+public class GameplayTests : GameTest {
     [Fact]
     public void MenuQuitsOrPlaysTheLevel()
     {
